@@ -67,6 +67,8 @@ public class enemySpawnTrigger : MonoBehaviour
 				
 				// spawn this enemy!
 				GameObject myEnemy = (GameObject) Instantiate(spawnedEnemy, startPos, Quaternion.identity);
+				// The wormhole, black hole and lock-break checks know it by this name.
+				myEnemy.name = "enemy";
 				
 				// find the attached planet and give the enemy an address for the planet so that it can commit suicide
 				// if attached plnaet is blown up...
