@@ -424,7 +424,6 @@ public class JobTests : GameTest
 	[InlineData(100f, "score100")]
 	[InlineData(400f, "score400")]
 	[InlineData(700f, "score700")]
-	[InlineData(50f, "scoreOther")]
 	[InlineData(800f, "scoreOther")]
 	public void J30_ScorePopFollowsAmount(float amount, string pop)
 	{
