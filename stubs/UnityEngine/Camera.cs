@@ -87,9 +87,8 @@ public class Camera : Behaviour {
 public struct Resolution {
 	public int width;
 	public int height;
-	public int refreshRate;
 
-	public Resolution(int width, int height) { this.width = width; this.height = height; refreshRate = 60; }
+	public Resolution(int width, int height) { this.width = width; this.height = height; }
 }
 
 public static class Screen {

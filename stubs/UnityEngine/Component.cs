@@ -71,7 +71,6 @@ public sealed class WaitForSeconds : YieldInstruction {
 
 public class AsyncOperation : YieldInstruction {
 	public bool isDone { get; internal set; }
-	public float progress { get { return isDone ? 1f : 0f; } }
 }
 
 public sealed class Coroutine : YieldInstruction {

@@ -342,7 +342,6 @@ public static class Time {
 	public static float deltaTime { get { return inFixed ? step : dt; } }
 	public static float time { get { return (float)Now; } }
 	public static float fixedTime { get { return (float)ft; } }
-	public static float fixedDeltaTime { get { return step; } }
 	public static float realtimeSinceStartup { get { return (float)rt; } }
 	public static float timeScale { get { return scale; } set { scale = value < 0f ? 0f : value; } }
 

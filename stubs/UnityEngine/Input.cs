@@ -6,14 +6,12 @@ public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 public struct Touch {
 	public int fingerId;
 	public Vector2 position;
-	public Vector2 deltaPosition;
 	public TouchPhase phase;
 
 	public Touch(int fingerId, Vector2 position, TouchPhase phase) {
 		this.fingerId = fingerId;
 		this.position = position;
 		this.phase = phase;
-		deltaPosition = new Vector2(0f, 0f);
 	}
 }
 
@@ -26,16 +24,9 @@ public static class Input {
 
 	public static Touch GetTouch(int index) { return m_touches[index]; }
 
-	// The touches of the coming frames; a zero deltaPosition is filled in from the same finger's
-	// previous position.
+	// The touches of the coming frames.
 	public static void SetTouches(params Touch[] touches) {
-		Touch[] next = touches == null ? new Touch[0] : (Touch[])touches.Clone();
-		for (int i = 0; i < next.Length; i++) {
-			if (next[i].phase == TouchPhase.Began || next[i].deltaPosition != new Vector2(0f, 0f)) continue;
-			foreach (Touch old in m_touches)
-				if (old.fingerId == next[i].fingerId) next[i].deltaPosition = next[i].position - old.position;
-		}
-		m_touches = next;
+		m_touches = touches == null ? new Touch[0] : (Touch[])touches.Clone();
 	}
 
 	internal static void Reset() {

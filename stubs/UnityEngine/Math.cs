@@ -186,7 +186,6 @@ public static class Mathf {
 	public const float PI = (float)Math.PI;
 	public const float Infinity = float.PositiveInfinity;
 	public const float Rad2Deg = 57.29578f;
-	public const float Deg2Rad = PI / 180f;
 
 	public static float Abs(float f) { return Math.Abs(f); }
 	public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 
-public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-
-public enum ConfigurableJointMotion { Locked, Limited, Free }
+public enum ConfigurableJointMotion { Locked, Free }
 
 public class Rigidbody : Component {
 	public Vector3 velocity;
@@ -18,22 +16,10 @@ public class Rigidbody : Component {
 
 	internal float InvMass { get { return 1f / Math.Max(mass, 1e-7f); } }
 
-	public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) {
-		if (mode == ForceMode.Force) this.force += force;
-		else if (mode == ForceMode.Acceleration) this.force += force * mass;
-		else if (mode == ForceMode.Impulse) velocity += force * InvMass;
-		else velocity += force;
-	}
+	public void AddForce(Vector3 force) { this.force += force; }
 
 	// Plain: the body's inertia is taken as its mass.
-	public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) {
-		if (mode == ForceMode.Force) this.torque += torque;
-		else if (mode == ForceMode.Acceleration) this.torque += torque * mass;
-		else if (mode == ForceMode.Impulse) angularVelocity += torque * InvMass;
-		else angularVelocity += torque;
-	}
-
-	public void AddTorque(float x, float y, float z) { AddTorque(new Vector3(x, y, z)); }
+	public void AddTorque(float x, float y, float z) { torque += new Vector3(x, y, z); }
 }
 
 public class ConstantForce : Behaviour {
@@ -100,12 +86,10 @@ internal struct Shape {
 public class Collision {
 	readonly Collider m_collider;
 	readonly Rigidbody m_body;
-	readonly Vector3 m_relative;
 
-	internal Collision(Collider other, Rigidbody otherBody, Vector3 relativeVelocity) {
+	internal Collision(Collider other, Rigidbody otherBody) {
 		m_collider = other;
 		m_body = otherBody;
-		m_relative = relativeVelocity;
 	}
 
 	public Collider collider { get { return m_collider; } }
@@ -113,7 +97,6 @@ public class Collision {
 	// The other body's object when it has one, else the other collider's, as in the engine.
 	public GameObject gameObject { get { return m_body != null ? m_body.gameObject : m_collider.gameObject; } }
 	public Transform transform { get { return gameObject.transform; } }
-	public Vector3 relativeVelocity { get { return m_relative; } }
 }
 
 public class Joint : Component {
@@ -148,8 +131,6 @@ public class Joint : Component {
 public class FixedJoint : Joint { }
 
 public class ConfigurableJoint : Joint {
-	public ConfigurableJointMotion xMotion = ConfigurableJointMotion.Free;
-	public ConfigurableJointMotion yMotion = ConfigurableJointMotion.Free;
 	public ConfigurableJointMotion zMotion = ConfigurableJointMotion.Free;
 }
 
@@ -180,7 +161,7 @@ public static class Physics {
 		public Collider a, b;
 		public Rigidbody ra, rb;
 		public bool trigger;
-		public Vector3 normal, va, vb;
+		public Vector3 normal;
 		public float depth;
 	}
 
@@ -258,8 +239,6 @@ public static class Physics {
 				p.trigger = cols[i].isTrigger || cols[k].isTrigger;
 				p.normal = normal;
 				p.depth = depth;
-				p.va = p.ra.velocity;
-				p.vb = p.rb != null ? p.rb.velocity : Vector3.zero;
 				now.Add(p);
 			}
 		}
@@ -282,8 +261,6 @@ public static class Physics {
 			Vector3 pos = j.transform.position, v = Vector3.zero;
 			Rigidbody own = j.OwnBody;
 			if (own != null) v = own.velocity;
-			if (j.xMotion == ConfigurableJointMotion.Locked) { pos.x = l.Value.x; v.x = 0f; }
-			if (j.yMotion == ConfigurableJointMotion.Locked) { pos.y = l.Value.y; v.y = 0f; }
 			if (j.zMotion == ConfigurableJointMotion.Locked) { pos.z = l.Value.z; v.z = 0f; }
 			j.transform.position = pos;
 			if (own != null) own.velocity = v;
@@ -309,8 +286,8 @@ public static class Physics {
 				Contact(p.a, msg, p.b);
 				Contact(p.b, msg, p.a);
 			} else if (!existed) {
-				Contact(p.a, "OnCollisionEnter", new Collision(p.b, p.rb, p.vb - p.va));
-				Contact(p.b, "OnCollisionEnter", new Collision(p.a, p.ra, p.va - p.vb));
+				Contact(p.a, "OnCollisionEnter", new Collision(p.b, p.rb));
+				Contact(p.b, "OnCollisionEnter", new Collision(p.a, p.ra));
 			}
 		}
 	}

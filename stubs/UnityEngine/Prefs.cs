@@ -28,24 +28,10 @@ public static class PlayerPrefs {
 		return v != null && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out i) ? i : defaultValue;
 	}
 
-	public static float GetFloat(string key) { return GetFloat(key, 0f); }
-
-	public static float GetFloat(string key, float defaultValue) {
-		string v = Get(key, "float");
-		float f;
-		return v != null && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : defaultValue;
-	}
-
 	public static void SetString(string key, string value) { Set(key, "string", value ?? ""); }
 	public static void SetInt(string key, int value) { Set(key, "int", value.ToString(CultureInfo.InvariantCulture)); }
-	public static void SetFloat(string key, float value) { Set(key, "float", value.ToString("R", CultureInfo.InvariantCulture)); }
 
 	public static bool HasKey(string key) { return values.ContainsKey(key); }
-
-	public static void DeleteAll() {
-		values.Clear();
-		Save();
-	}
 
 	public static void Save() {
 		if (m_path == null) return;

@@ -61,8 +61,6 @@ public class MeshFilter : Component {
 	Mesh m_mesh;
 	[NonSerialized] bool m_instanced;
 
-	public Mesh sharedMesh { get { return m_mesh; } set { m_mesh = value; m_instanced = false; } }
-
 	// This filter's own copy, made from the shared mesh on first use.
 	public Mesh mesh {
 		get {
