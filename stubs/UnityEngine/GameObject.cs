@@ -5,7 +5,6 @@ using System.Collections.Generic;
 namespace UnityEngine {
 
 public sealed class GameObject : Object {
-	string m_name;
 	bool m_active = true;
 	string m_tag = "Untagged";
 	readonly Transform m_transform;
@@ -16,14 +15,13 @@ public sealed class GameObject : Object {
 	public GameObject() : this("New Game Object") { }
 
 	public GameObject(string name) {
-		m_name = name;
+		this.name = name;
 		m_transform = new Transform();
 		m_transform.Attach(this);
 		components.Add(m_transform);
 		Engine.objects.Add(this);
 	}
 
-	public override string name { get { return m_name; } set { m_name = value; } }
 	public string tag { get { return m_tag; } set { m_tag = value; } }
 	public int layer { get; set; }
 	public Transform transform { get { return m_transform; } }
@@ -112,18 +110,8 @@ public sealed class GameObject : Object {
 	public void SendMessage(string methodName, object value) { Engine.Send(this, methodName, true, value); }
 
 	public static GameObject Find(string name) {
-		if (name.IndexOf('/') >= 0) {
-			string[] parts = name.Trim('/').Split(new char[] { '/' }, 2);
-			foreach (GameObject g in Engine.objects.ToArray()) {
-				if (g.destroyed || !g.m_active || g.m_name != parts[0] || !g.InScene) continue;
-				if (parts.Length == 1) return g;
-				Transform t = g.transform.Find(parts[1]);
-				if (t != null && t.gameObject.active) return t.gameObject;
-			}
-			return null;
-		}
 		foreach (GameObject g in Engine.objects.ToArray())
-			if (!g.destroyed && g.m_active && g.m_name == name && g.InScene) return g;
+			if (!g.destroyed && g.m_active && g.name == name && g.InScene) return g;
 		return null;
 	}
 
