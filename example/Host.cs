@@ -26,10 +26,23 @@ public class Host
 	/// <summary>Set once the application has been quit; the program stops reading then.</summary>
 	public bool HasQuit;
 
-	public void Start()
+	bool started;
+	bool paused;
+
+	public Host()
 	{
 		// The device lies flat, face up, until the player tilts it.
 		Input.acceleration = new Vector3(0, 0, -1);
+	}
+
+	/// <summary>Loads Title, once: the device commands typed before it apply from its first frame.</summary>
+	public void Start()
+	{
+		if (started)
+		{
+			return;
+		}
+		started = true;
 		Engine.LoadScene("Title");
 		// The first frame, as the phone shows it before the player can touch.
 		Step();
@@ -51,6 +64,10 @@ public class Host
 		string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 		string command = words[0].ToLowerInvariant();
 		string rest = line.Substring(words[0].Length).Trim();
+		if (command != "os" && command != "screen" && command != "tilt")
+		{
+			Start();
+		}
 		try
 		{
 			switch (command)
@@ -72,8 +89,14 @@ public class Host
 					Screen.currentResolution = r;
 					break;
 				case "os": SystemInfo.operatingSystem = rest; break;
-				case "pause": Engine.ApplicationPause(true); break;
-				case "resume": Engine.ApplicationPause(false); break;
+				case "pause":
+					Engine.ApplicationPause(true);
+					paused = true;
+					break;
+				case "resume":
+					paused = false;
+					Engine.ApplicationPause(false);
+					break;
 				case "quit":
 					Engine.ApplicationQuit();
 					HasQuit = true;
@@ -112,12 +135,16 @@ public class Host
 		}
 	}
 
-	static void Step()
+	/// <summary>One frame; a paused app runs none.</summary>
+	void Step()
 	{
-		Engine.Step(FrameTime);
+		if (!paused)
+		{
+			Engine.Step(FrameTime);
+		}
 	}
 
-	static void Wait(float seconds)
+	void Wait(float seconds)
 	{
 		int frames = (int)Math.Round(seconds / FrameTime);
 		for (int i = 0; i < frames; i++)

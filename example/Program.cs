@@ -1,5 +1,6 @@
-// Starts the game as the phone would: prefs in a file, scenes registered, "Title" loaded; then runs
-// typed commands, one a line, from standard input until it ends (or the app is quit).
+// Starts the game as the phone would: prefs in a file, scenes registered, "Title" loaded once the
+// device commands typed first (os, screen, tilt) are set; runs typed commands, one a line, from
+// standard input until it ends (or the app is quit).
 using System;
 using System.IO;
 using UnityEngine;
@@ -17,12 +18,12 @@ public static class Program
 
 		Scenes.Register();
 		Host host = new Host();
-		host.Start();
 
 		string line;
 		while (!host.HasQuit && (line = Console.ReadLine()) != null)
 		{
 			host.Do(line);
 		}
+		host.Start();
 	}
 }

@@ -4,7 +4,8 @@
 // Map of the play plane (z 0), seen from planet_0 at the origin:
 //   east   planet_1 (8,0) friend, explodes when left; wormHole1 north of it, eStorm and the red
 //          dwarf south of it; planet_2 (18,0) shielded, orbiting, with the enemy squad
-//          the asteroid lane runs north at x 13, between planet_1 and planet_2
+//          the asteroid lane runs north at x 11.5 from y 4.5, clear of planet_2's orbit and of its
+//          squad's trigger, which follows planet_2
 //   north  planet_3 (0,10) the end, friend; the orbiting asteroid beside it
 //   west   the row of pickups, then the wall (x -16); wormHole2 (-12,6)
 //   NE galaxy, NW stars, SW black hole, S sun, SE sticky mine then red dwarf
@@ -33,6 +34,8 @@ public static partial class Scenes
 		manager.minTime = 30;
 		manager.maxTime = 120;
 		manager.mapOrthMax = 25;
+		// The ship starts landed on planet_0, so no fuel drains before the first launch.
+		manager.fuelLoss = false;
 
 		BuildLevelCamera();
 		BuildShip();
@@ -144,9 +147,10 @@ public static partial class Scenes
 			esp.centerStar = planet2;
 		}
 
-		// Asteroids: a lane from south to north between planet_1 and planet_2 (in view from the
-		// start, as asteroids only collide once seen), and one orbiting beside planet_3.
-		GameObject spawner = Make("asteroidSpawner", null, 13, -9, 0);
+		// Asteroids: a lane north from above planet_1 and planet_2, clear of planet_2's orbit and of
+		// the squad's trigger that follows it (in view from the start, as asteroids only collide
+		// once seen), and one orbiting beside planet_3.
+		GameObject spawner = Make("asteroidSpawner", null, 11.5f, 4.5f, 0);
 		asteroidSpawner asp = spawner.AddComponent<asteroidSpawner>();
 		asp.asteroid1 = AsteroidPrefab("asteroid1", stickyBoom);
 		asp.asteroid2 = AsteroidPrefab("asteroid2", stickyBoom);
@@ -155,7 +159,7 @@ public static partial class Scenes
 		asp.numberOfAsteroid = 3;
 		asp.asteroidGroupNum = "1";
 		asp.spawnRadius = 0.5f;
-		GameObject target = Make("asteroid_target1", null, 13, 9, 0);
+		GameObject target = Make("asteroid_target1", null, 11.5f, 12, 0);
 		Sphere(target, 2, true);
 
 		GameObject orbiter = Make("asteroidOrbiter", null, -3, 12, 0);
@@ -209,8 +213,8 @@ public static partial class Scenes
 			tutScript.tutTextures[i] = new Texture();
 			tutScript.tutTextures[i].name = "tutorial page " + (i + 1);
 		}
-		Pic("tutorial close", tut, 0, -3, -0.5f);
-		Pic("tutorial next", tut, 0, -3, -0.5f);
+		Scale(Pic("tutorial close", tut, 0, -3, -0.5f), 3.2f);
+		Scale(Pic("tutorial next", tut, 0, -3, -0.5f), 3.2f);
 
 		GameObject cam = Make("Main Camera", null, 0, 0, -50);
 		tut.transform.parent = cam.transform;

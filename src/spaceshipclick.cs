@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The ship's touch area, a child of the camera. A drag from it, on release, launches the ship off
-/// its planet or, in flight, nudges it for a fixed cost in fuel.
+/// its planet or, in flight, nudges it for a fixed cost in fuel, leaving no less than none.
 /// </summary>
 public class spaceshipclick : MonoBehaviour {
 
@@ -73,6 +73,9 @@ public class spaceshipclick : MonoBehaviour {
 			chasecam CC = (chasecam)transform.parent.GetComponent("chasecam");
 			CC.NudgeTakeFuel();
 			LM.fuel = LM.fuel - nudgeCost;
+			if (LM.fuel < 0){
+				LM.fuel = 0;
+			}
 			AudioManager.instance.playNudgeSound();
 		}
 		GameObject.FindGameObjectWithTag("spaceship").rigidbody.velocity = velocity;

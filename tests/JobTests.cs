@@ -133,10 +133,11 @@ public class JobTests : GameTest
 	public void J11_FuelDrainsGaugeFollowsAndAlarmsUnderTen()
 	{
 		Level();
-		float fuel = LM.fuel;
+		Do("wait 1");
+		Assert.Equal(100f, LM.fuel);
 		Launch("100 0");
-		Do("wait 0.3");
-		Assert.InRange(fuel - LM.fuel, 0.5f, 1f);
+		Do("wait 0.6");
+		Assert.InRange(100f - LM.fuel, 0.5f, 1f);
 		Assert.Equal(LM.fuel / 100 * 0.3125f, O("gaugeParent").transform.localScale.y, 2);
 		Assert.False(Camera.main.audio.isPlaying);
 		LM.fuel = 9.9f;
@@ -225,7 +226,7 @@ public class JobTests : GameTest
 		Assert.Equal((true, 0f), (LM.leftMenuIsOpen, Time.timeScale));
 		Do("tap hud left arrow", "wait 0.1");
 		Assert.Equal((false, 1f), (LM.leftMenuIsOpen, Time.timeScale));
-		Do("tap hud left arrow", "wait 0.1", "tap restart", "wait 0.1");
+		Do("tap hud left arrow", "wait 0.1", "tap restart", "wait 0.2");
 		Assert.Equal(2, Count("load: Level1_2"));
 	}
 
@@ -281,7 +282,7 @@ public class JobTests : GameTest
 		Assert.Equal(3, rocks.Length);
 		Vector3 orbit = O("asteroidOrbit").transform.position;
 		Do("wait 4");
-		Assert.All(rocks, r => Assert.InRange(r.transform.position.x, 12.5f, 13.5f));
+		Assert.All(rocks, r => Assert.InRange(r.transform.position.x, 11f, 12f));
 		Assert.All(rocks, r => Assert.Equal(new Vector3(0, 5, 0), r.rigidbody.velocity));
 		Assert.NotEqual(orbit, O("asteroidOrbit").transform.position);
 		bool respawned = false;
@@ -289,7 +290,7 @@ public class JobTests : GameTest
 		{
 			float[] was = rocks.Select(r => r.transform.position.y).ToArray();
 			Do("wait 1");
-			respawned |= rocks.Where((r, k) => was[k] > 9 && r.transform.position.y < -3).Any();
+			respawned |= rocks.Where((r, k) => r.transform.position.y < was[k]).Any();
 		}
 		Assert.True(respawned);
 		O("asteroidOrbit").GetComponent<asteroidOrbit>().DestroyAsteroid();

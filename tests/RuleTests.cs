@@ -188,19 +188,22 @@ public class RuleTests : GameTest
 		Assert.True(Heard("loseSound"));
 	}
 
-	[Fact]
-	public void WithoutFuelNoNudgeAndNoThrust()
+	[Theory]
+	[InlineData(0f, false)]
+	[InlineData(5.8f, true)]
+	public void NudgeLeavesNoLessThanNoFuelAndWithoutFuelNoNudgeAndNoThrust(float fuel, bool nudges)
 	{
 		Level();
 		Launch("100 0");
 		Do("wait 0.3");
-		LM.fuel = 0;
+		LM.fuel = fuel;
 		Vector3 v = Ship.rigidbody.velocity;
 		Do("tilt 0 0.6 -0.8");
 		Launch("0 100");
-		Assert.Equal(v, Ship.rigidbody.velocity);
+		Assert.Equal(nudges, v != Ship.rigidbody.velocity);
+		Assert.Equal(nudges, Heard("nudgeSound"));
+		Assert.InRange(LM.fuel, -0.05f, 0f);
 		Assert.Equal(Vector3.zero, Ship.constantForce.force);
-		Assert.False(Heard("nudgeSound"));
 	}
 
 	[Fact]
@@ -246,8 +249,10 @@ public class RuleTests : GameTest
 		Do("wait 3");
 		Launch("100 0");
 		Do("wait 0.3");
-		LM.breakLock = true;
-		Do("wait 0.05");
+		Assert.True(O("enemyTrigger").GetComponent<enemyTrigger>().lockedOn);
+		Launch("-200 0");
+		Do("wait 0.7");
+		Assert.True(LM.inPlanet);
 		Assert.All(Engine.AllObjects.Where(g => g.name == "enemyTrigger"), t => Assert.False(t.GetComponent<enemyTrigger>().lockedOn));
 		Assert.False(O("enemyNearSound").audio.isPlaying);
 	}

@@ -71,6 +71,8 @@ public sealed class WaitForSeconds : YieldInstruction {
 
 public class AsyncOperation : YieldInstruction {
 	public bool isDone { get; internal set; }
+	internal string scene;
+	internal int dueFrame;
 }
 
 public sealed class Coroutine : YieldInstruction {

@@ -12,6 +12,9 @@ public static class Engine {
 
 	internal static readonly List<GameObject> objects = new List<GameObject>();
 	internal static readonly List<Coroutine> routines = new List<Coroutine>();
+	// An async load completes this many frames after the one that asked for it (a sixth of a second
+	// at 60 frames a second); the old scene runs meanwhile.
+	const int AsyncFrames = 10;
 	internal static int frame;
 	internal static bool building;
 
@@ -274,8 +277,10 @@ public static class Engine {
 	}
 
 	internal static void RequestLoad(string name, AsyncOperation op) {
-		pendingLoad = name;
-		if (op != null) pendingOps.Add(op);
+		if (op == null) { pendingLoad = name; return; }
+		op.scene = name;
+		op.dueFrame = frame + AsyncFrames;
+		pendingOps.Add(op);
 	}
 
 	static void EndOfFrame() {
@@ -290,11 +295,14 @@ public static class Engine {
 		objects.RemoveAll(g => g.destroyed);
 		if (pendingLoad != null) {
 			string name = pendingLoad;
-			AsyncOperation[] ops = pendingOps.ToArray();
 			pendingLoad = null;
-			pendingOps.Clear();
 			DoLoad(name);
-			foreach (AsyncOperation op in ops) op.isDone = true;
+		}
+		foreach (AsyncOperation op in pendingOps.ToArray()) {
+			if (op.dueFrame > frame) continue;
+			pendingOps.Remove(op);
+			DoLoad(op.scene);
+			op.isDone = true;
 		}
 	}
 
@@ -367,7 +375,7 @@ public static class Application {
 	public static bool isEditor { get { return false; } }
 	public static bool isPlaying { get { return true; } }
 
-	// Both load at the end of the frame.
+	// LoadLevel loads at the end of the frame, LoadLevelAsync a few frames later.
 	public static void LoadLevel(string name) { Engine.RequestLoad(name, null); }
 
 	public static AsyncOperation LoadLevelAsync(string name) {

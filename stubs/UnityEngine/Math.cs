@@ -16,7 +16,6 @@ public struct Vector2 {
 	public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 	public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 	public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-	public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
 	public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).x * (a - b).x + (a - b).y * (a - b).y < 9.99999944E-11f; }
 	public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
 
@@ -32,7 +31,6 @@ public struct Vector3 {
 	public float x, y, z;
 
 	public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-	public Vector3(float x, float y) { this.x = x; this.y = y; z = 0f; }
 
 	public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 	public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
@@ -167,7 +165,6 @@ public struct Color {
 	public float r, g, b, a;
 
 	public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-	public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 
 	public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 
@@ -183,7 +180,6 @@ public struct Rect {
 }
 
 public static class Mathf {
-	public const float PI = (float)Math.PI;
 	public const float Infinity = float.PositiveInfinity;
 	public const float Rad2Deg = 57.29578f;
 
@@ -223,8 +219,6 @@ public struct Ray {
 
 	public Vector3 origin { get { return m_origin; } set { m_origin = value; } }
 	public Vector3 direction { get { return m_direction; } set { m_direction = value.normalized; } }
-
-	public Vector3 GetPoint(float distance) { return m_origin + m_direction * distance; }
 
 	public override string ToString() { return "Origin: " + m_origin + ", Dir: " + m_direction; }
 }

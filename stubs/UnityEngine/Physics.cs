@@ -135,20 +135,11 @@ public class ConfigurableJoint : Joint {
 }
 
 public struct RaycastHit {
-	public Vector3 point;
-	public Vector3 normal;
-	public float distance;
 	Collider m_collider;
 
-	internal RaycastHit(Collider c, Vector3 point, Vector3 normal, float distance) {
-		m_collider = c;
-		this.point = point;
-		this.normal = normal;
-		this.distance = distance;
-	}
+	internal RaycastHit(Collider c) { m_collider = c; }
 
 	public Collider collider { get { return m_collider; } }
-	public Transform transform { get { return m_collider == null ? null : m_collider.transform; } }
 }
 
 public static class Physics {
@@ -384,19 +375,17 @@ public static class Physics {
 				Collider col = c as Collider;
 				if (col == null || col.destroyed || !col.enabled) continue;
 				float t;
-				Vector3 normal;
-				if (!Cast(col.GetShape(), ray, out t, out normal) || t > best || (found && t >= best)) continue;
+				if (!Cast(col.GetShape(), ray, out t) || t > best || (found && t >= best)) continue;
 				found = true;
 				best = t;
-				hitInfo = new RaycastHit(col, ray.GetPoint(t), normal, t);
+				hitInfo = new RaycastHit(col);
 			}
 		}
 		return found;
 	}
 
-	static bool Cast(Shape s, Ray ray, out float t, out Vector3 normal) {
+	static bool Cast(Shape s, Ray ray, out float t) {
 		t = 0f;
-		normal = Vector3.zero;
 		if (!s.box) {
 			Vector3 oc = ray.origin - s.c;
 			float b = Vector3.Dot(oc, ray.direction), c = Vector3.Dot(oc, oc) - s.r * s.r;
@@ -404,9 +393,7 @@ public static class Physics {
 			float disc = b * b - c;
 			if (disc < 0f) return false;
 			t = -b - (float)Math.Sqrt(disc);
-			if (t < 0f) return false;
-			normal = (ray.GetPoint(t) - s.c).normalized;
-			return true;
+			return t >= 0f;
 		}
 		Quaternion inv = Quaternion.Inverse(s.rot);
 		Vector3 lo = inv * (ray.origin - s.c), ld = inv * ray.direction;
@@ -414,7 +401,6 @@ public static class Physics {
 		if (Math.Abs(o[0]) <= h[0] && Math.Abs(o[1]) <= h[1] && Math.Abs(o[2]) <= h[2]) return false;
 		float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
 		int axis = -1;
-		float sign = 1f;
 		for (int i = 0; i < 3; i++) {
 			if (Math.Abs(d[i]) < 1e-12f) {
 				if (Math.Abs(o[i]) > h[i]) return false;
@@ -422,13 +408,12 @@ public static class Physics {
 			}
 			float t1 = (-h[i] - o[i]) / d[i], t2 = (h[i] - o[i]) / d[i];
 			if (t1 > t2) { float x = t1; t1 = t2; t2 = x; }
-			if (t1 > tmin) { tmin = t1; axis = i; sign = d[i] > 0f ? -1f : 1f; }
+			if (t1 > tmin) { tmin = t1; axis = i; }
 			if (t2 < tmax) tmax = t2;
 			if (tmin > tmax) return false;
 		}
 		if (axis < 0 || tmin < 0f) return false;
 		t = tmin;
-		normal = s.rot * new Vector3(axis == 0 ? sign : 0f, axis == 1 ? sign : 0f, axis == 2 ? sign : 0f);
 		return true;
 	}
 }

@@ -5,12 +5,6 @@ namespace UnityEngine {
 
 public class Texture : Object { }
 
-public class Texture2D : Texture {
-	public Texture2D(int width, int height) { this.width = width; this.height = height; }
-	public int width { get; private set; }
-	public int height { get; private set; }
-}
-
 public class Material : Object {
 	public Color color = Color.white;
 	public Texture mainTexture;
