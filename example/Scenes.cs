@@ -15,6 +15,9 @@ public static partial class Scenes
 		Engine.RegisterScene("Title", BuildTitle);
 		Engine.RegisterScene("Main", BuildMain);
 		Engine.RegisterScene("Interim", BuildInterim);
+		// The managers' prefabs, as their instance getters load them where no scene holds one.
+		Engine.RegisterResource("GameManager", GameManagerPrefab);
+		Engine.RegisterResource("AudioManager", AudioManagerPrefab);
 		for (int box = 1; box <= 4; box++)
 		{
 			for (int n = 1; n <= 10; n++)

@@ -12,7 +12,7 @@ public class AudioManager : MonoBehaviour {
 private static AudioManager l_Instance = null;
 /// <summary>
 /// The getter returns the cached instance. If there is none, it uses the first AudioManager in the
-/// scene. Failing that, it makes a new GameObject named "Audio Manager" and adds the component.
+/// scene. Failing that, it makes one named "Audio Manager" from the "AudioManager" prefab.
 /// Later calls reuse whichever instance was stored.
 /// </summary>
 public static AudioManager instance {
@@ -26,9 +26,10 @@ public static AudioManager instance {
 		  if( Application.isEditor && !Application.isPlaying){
 			Debug.Log( "Need an AudioManagerin the scene.");
 		  }
-		  GameObject go = new GameObject();
+		  // The prefab from a Resources folder, with the child sources that Awake binds.
+		  GameObject go = (GameObject)Instantiate(Resources.Load("AudioManager"));
 		  go.name = "Audio Manager";
-		  l_Instance = go.AddComponent(typeof(AudioManager)) as AudioManager;
+		  l_Instance = go.GetComponent(typeof(AudioManager)) as AudioManager;
 		  Debug.Log("create another am");
 		}
 	  }

@@ -32,7 +32,8 @@ public class GameManager : MonoBehaviour
 	private static GameManager g_Instance = null;
 	
 	/// <summary>
-	/// Falls back to a fresh object when none is found in the scene, so callers never get null.
+	/// Falls back to one made from the "GameManager" prefab when none is found in the scene, so
+	/// callers never get null.
 	/// </summary>
 	public static GameManager instance {
 		get {
@@ -44,7 +45,7 @@ public class GameManager : MonoBehaviour
 						Debug.LogError("Could not locate a SaveGameMaster object. You have to have exactly one GameMaster in the scene.");
 					}
 				// Now we're gonna go and create ourselves
-					g_Instance = new GameObject().AddComponent(typeof(GameManager)) as GameManager;
+					g_Instance = ((GameObject)Instantiate(Resources.Load("GameManager"))).GetComponent(typeof(GameManager)) as GameManager;
 					g_Instance.name = "Game Manager";
 				}
 			}

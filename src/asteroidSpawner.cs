@@ -47,9 +47,8 @@ public class asteroidSpawner : MonoBehaviour {
 			startPos = new Vector3(0, 500 + 10*i, 0);
 			
 			// decide which model of asteroid is spawned
-			asteroidNum = Random.Range(1f, 4f);
-			// Random.Range(1f, 4f) is three units wide, so each of the last three models gets
-			// about a third and asteroid1 almost never appears.
+			// The int form leaves out its max, so each of the four models gets a quarter.
+			asteroidNum = Random.Range(1, 5);
 			if (asteroidNum <= 1) {
 				clone = (GameObject)Instantiate(asteroid1, startPos, Quaternion.identity);
 			} else if (asteroidNum > 1 && asteroidNum <= 2) {

@@ -55,8 +55,8 @@ public class eStorm : MonoBehaviour
 	{
 		if(otherObject.tag =="spaceship") {
 			AudioManager.instance.playeStormEnterSound();
-			// Entering again while a burst is running starts a second coroutine; the two then
-			// toggle the mask and overlay independently.
+			// Entering again while a burst is running stops it and starts the burst over.
+			StopCoroutine("ShortOutScanner");
 			StartCoroutine("ShortOutScanner");
 		}
 	}

@@ -48,9 +48,16 @@ public class enemy : MonoBehaviour
 		}
 	}
 
+	// Set by the first death: the object lives on to the end of the frame, and a second hit in it
+	// must not score, count down or explode again.
+	private bool isDead = false;
+
 	public void destroyEnemyTrigger()
 	{
-		StartCoroutine("destroyEnemy");
+		if(isDead == false) {
+			isDead = true;
+			StartCoroutine("destroyEnemy");
+		}
 	}
 	
 	IEnumerator destroyEnemy()

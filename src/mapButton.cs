@@ -43,6 +43,8 @@ theShip = GameObject.Find("spaceship");
 endPos = new Vector3(0f,0f,-50f);
 orthMax = LevelManager.instance.mapOrthMax;
 youAreHere.renderer.enabled = false;
+// A level starts with the map closed, even when the last one was left with it open.
+GameManager.instance.mapOn = false;
 toggleIcon = transform.parent.Find("hud top map").gameObject;
 }
 
@@ -86,8 +88,8 @@ youAreHere.renderer.enabled = true;
 }
 
 void OnMouseDown2 () {
-// Needs a map charge and is blocked while the left menu is open.
-if(LevelManager.instance.mapCharge > 0 && LevelManager.instance.leftMenuIsOpen == false) { 
+// Needs a map charge and is blocked while the left menu or the map is open.
+if(LevelManager.instance.mapCharge > 0 && LevelManager.instance.leftMenuIsOpen == false && GameManager.instance.mapOn == false) { 
 // Stored so mapClose can restore the play zoom.
 LevelManager.instance.capturedZoom = theCamera.camera.orthographicSize;
 closeMap = GameObject.Find("closeMap");

@@ -209,13 +209,19 @@ public class JobTests : GameTest
 	{
 		Level();
 		Launch("-100 0");
-		Do("wait 0.6", "tap mapButton", "wait 0.5");
-		Assert.Equal((0, true, 0f), (LM.mapCharge, GM.mapOn, Time.timeScale));
+		Do("wait 0.6");
+		// A second tap while the map zooms out spends nothing and keeps the play zoom to restore.
+		LM.mapCharge = 2;
+		Do("tap mapButton", "wait 0.05", "tap mapButton", "wait 0.5");
+		Assert.Equal((1, true, 0f), (LM.mapCharge, GM.mapOn, Time.timeScale));
 		Assert.Equal(25f, Camera.main.orthographicSize, 3);
 		Assert.True(On("you are here"));
 		Do("tap closeMap");
 		Assert.Equal((false, 1f, 10f), (GM.mapOn, Time.timeScale, Camera.main.orthographicSize));
 		Assert.False(On("you are here"));
+		// A level left from the left menu with the map open starts again with the map closed.
+		Do("tap mapButton", "wait 0.5", "tap hud left arrow", "wait 0.1", "tap restart", "wait 0.5");
+		Assert.False(GM.mapOn);
 	}
 
 	[Fact]

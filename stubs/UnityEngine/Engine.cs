@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the host's handle on it (Engine) - the frame loop, messages to scripts, scene loading - plus Time, Application and Debug.
+// Stand-in for the Unity engine: the host's handle on it (Engine) - the frame loop, messages to scripts, scene loading - plus Resources, Time, Application and Debug.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,6 +19,7 @@ public static class Engine {
 	internal static bool building;
 
 	static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+	internal static readonly Dictionary<string, Func<Object>> resources = new Dictionary<string, Func<Object>>();
 	static readonly List<MonoBehaviour> awakeQueue = new List<MonoBehaviour>();
 	static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
 	static readonly List<AsyncOperation> pendingOps = new List<AsyncOperation>();
@@ -54,6 +55,9 @@ public static class Engine {
 	}
 
 	public static void RegisterScene(string name, Action build) { scenes[name] = build; }
+
+	// An asset that Resources.Load finds by path, as if kept in a Resources folder.
+	public static void RegisterResource(string path, Func<Object> make) { resources[path] = make; }
 
 	public static void LoadScene(string name) { DoLoad(name); }
 
@@ -335,6 +339,13 @@ public static class Engine {
 		awakeQueue.Clear();
 		foreach (MonoBehaviour mb in queued)
 			if (!mb.destroyed && mb.gameObject.InScene && mb.gameObject.active) RunAwake(mb);
+	}
+}
+
+public static class Resources {
+	public static Object Load(string path) {
+		Func<Object> make;
+		return Engine.resources.TryGetValue(path, out make) ? make() : null;
 	}
 }
 
