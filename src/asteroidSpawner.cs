@@ -54,7 +54,7 @@ public class asteroidSpawner : MonoBehaviour {
 			} else if (asteroidNum > 1 && asteroidNum <= 2) {
 				clone = (GameObject)Instantiate(asteroid2, startPos, Quaternion.identity);
 			} else if (asteroidNum > 2 && asteroidNum <= 3) {
-				clone = (GameObject)Instantiate(asteroid3, startPos, Quaternion.identity);;
+				clone = (GameObject)Instantiate(asteroid3, startPos, Quaternion.identity);
 			} else if (asteroidNum > 3 && asteroidNum <= 4) {
 				clone = (GameObject)Instantiate(asteroid4, startPos, Quaternion.identity);
 			} else {

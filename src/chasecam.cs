@@ -209,7 +209,7 @@ public class chasecam : MonoBehaviour {
 			HUDInStep = 1;
 			StartCoroutine(ShowAdMob());
 			if (GameManager.instance.autoCalibrateOn == 1){
-				GameObject toggleMenu = (GameObject)hud_left.transform.Find ("hud left quit bubble"). gameObject;
+				GameObject toggleMenu = hud_left.transform.Find ("hud left quit bubble").gameObject;
 				toggleNeutral TN = (toggleNeutral)toggleMenu.GetComponent ("toggleNeutral");
 				TN.Calibrate();
 			}
@@ -262,7 +262,7 @@ public class chasecam : MonoBehaviour {
 			// The object under a new first touch is remembered in firstGO so later up and drag
 			// events go to the same object even if the finger leaves it.
 			if (Input.GetTouch(0).phase == TouchPhase.Began){
-				ray = thisCamera.ScreenPointToRay((Vector3)Input.GetTouch (0).position);
+				ray = thisCamera.ScreenPointToRay(Input.GetTouch (0).position);
 				if(Physics.Raycast(ray, out hit, 100f, layerMask)){
 					firstGO = hit.collider.gameObject;
 					firstGO.SendMessage ("OnMouseDown2");

@@ -267,9 +267,7 @@ public class endGame : MonoBehaviour
 		else {
 			theRad = Mathf.Atan2(LowPassValueX, LowPassValueY);
 		}
-		float a = theRad * Mathf.Rad2Deg;
-
-		float tmpHeading = a;
+		float tmpHeading = theRad * Mathf.Rad2Deg;
 		if(tmpHeading >= -45 && tmpHeading < 45)
 		{
 			if(isTablet == 1) {

@@ -23,7 +23,7 @@ theCamera = GameObject.Find("Main Camera");
 theBG = GameObject.Find("space_bgt");
 youAreHereParent = GameObject.Find("youAreHere");
 YAH = youAreHereParent.transform.Find("YAH");
-youAreHere = youAreHere = YAH.Find("you are here").gameObject;
+youAreHere = YAH.Find("you are here").gameObject;
 CC = (chasecam)theCamera.GetComponent("chasecam");
 SSTrans = GameObject.Find("spaceship").transform;
 	}

@@ -29,9 +29,7 @@ LowPassValueX = Mathf.Lerp(LowPassValueX, Input.acceleration.x, LowPassFilterFac
 LowPassValueY = Mathf.Lerp(LowPassValueY, Input.acceleration.y, LowPassFilterFactor);
 
 float rotationAmt = Mathf.Atan2(LowPassValueX, LowPassValueY); 
-// Radians to degrees.
-float rotationAmtD = rotationAmt * 57.29578f; //-180 to 180. right +, left -. always in degrees
-float fixedAng2D = rotationAmtD;
+float fixedAng2D = rotationAmt * Mathf.Rad2Deg; //-180 to 180. right +, left -. always in degrees
 
 // Tilt is sorted into four 90-degree sectors centred on 0, 90, -90 and 180.
 if (fixedAng2D >= -45 && fixedAng2D < 45) {

@@ -45,9 +45,8 @@ public class startTitle : MonoBehaviour
             theAngMod = 0;
         }
 
-        float TheX = Mathf.Atan2(Input.acceleration.x, Input.acceleration.y);
-        float AngleRad = TheX * 57.2957795f; // Radian to Degree
-        float angZ = AngleRad + theAngMod;
+        float angleRad = Mathf.Atan2(Input.acceleration.x, Input.acceleration.y);
+        float angZ = angleRad * Mathf.Rad2Deg + theAngMod;
         // Example: acceleration x=1, y=0 gives Atan2 of 90 degrees, which falls in the second band
         // and turns this object to -180.
         if (angZ >= -45 && angZ < 45)

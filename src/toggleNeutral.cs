@@ -99,7 +99,6 @@ public class toggleNeutral : MonoBehaviour
 
 	Vector3 FixAcc(Vector3 acc)
 	{
-		Vector3 ReturnThis = calibratedQuat * acc;
-		return ReturnThis;
+		return calibratedQuat * acc;
 	}
 }

@@ -33,7 +33,7 @@ public class tutorial : MonoBehaviour
     float LowPassValueX;
     float LowPassValueY;
 
-    float AccUpdateInterval = 0.016666668f;
+    float AccUpdateInterval = (1.0f / 60.0f);
 
     int isTablet = 0;
 
@@ -198,9 +198,7 @@ public class tutorial : MonoBehaviour
             theRad = Mathf.Atan2(LowPassValueX, LowPassValueY);
         }
 
-        float AngleRad = theRad; // Radian
-        float AngleDeg = AngleRad * 57.2957795f; // Radian to Degree
-        float angZ = AngleDeg;
+        float angZ = theRad * Mathf.Rad2Deg;
 
         // Example on a non-tablet: filtered x=0, y=1 gives 0 degrees, which falls in the first
         // band, so the panel turns to 90.
