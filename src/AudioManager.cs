@@ -412,15 +412,15 @@ void Start () {
 	/// </summary>
 	private float currentMusicTime = 0.0f;
 
-	void OnApplicationPause(bool tempbool){
+	void OnApplicationPause(bool pauseStatus){
 		// Only these three scenes save and restore the title music position; in other scenes,
 		// pause and resume are ignored here.
 		if(Application.loadedLevelName == "Main" || Application.loadedLevelName == "Title" || Application.loadedLevelName == "LevelSelect"){
-			if(tempbool){
+			if(pauseStatus){
 				// Pausing stores the position. Resuming restarts the clip and seeks back to that
 				// position, so the music continues rather than starting over.
 				currentMusicTime = titleMusic.audio.time;
-			}else if(tempbool==false){
+			}else if(pauseStatus==false){
 				titleMusic.audio.Play();
 				titleMusic.audio.time = currentMusicTime;
 				// After resuming, the listener is muted again if the player had turned sound off.

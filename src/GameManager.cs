@@ -145,9 +145,8 @@ public class GameManager : MonoBehaviour
 		// Freezes gameplay while the loading screen is shown. sunSlider.Start sets it back to 1.
 		Time.timeScale = 0;
 		GameObject mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
-		// Despite its name, this is the viewport centre, where the background is placed.
-		Vector3 bgBottomLeft = mainCamera.camera.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0));
-		Vector3 bgTransform = new Vector3(bgBottomLeft.x, bgBottomLeft.y, 0);
+		Vector3 bgCenter = mainCamera.camera.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0));
+		Vector3 bgTransform = new Vector3(bgCenter.x, bgCenter.y, 0);
 		Vector3 loadingBunTopRight = mainCamera.camera.ViewportToWorldPoint(new Vector3(1, 0.3f, 0));
 		Vector3 loadingBunTransform = new Vector3(loadingBunTopRight.x, loadingBunTopRight.y, -48);
 
@@ -211,8 +210,8 @@ public class GameManager : MonoBehaviour
 		IntPtr obj_SPAdMobAdapter = JNI.NewObject(class_SPAdMobAdapter,
 				                               constructor, unityActivity);
 		
-		int showAd = JNI.GetMethodID(class_SPAdMobAdapter, "removeAd", "()V");
-		JNI.CallObjectMethod(obj_SPAdMobAdapter, showAd);
+		int removeAd = JNI.GetMethodID(class_SPAdMobAdapter, "removeAd", "()V");
+		JNI.CallObjectMethod(obj_SPAdMobAdapter, removeAd);
 		
 	}
 	

@@ -22,8 +22,8 @@ public class bootstrap : MonoBehaviour {
 		if (anExistingAudioManager == null)
 		{
 			// Unlike GameManager, this one is not marked DontDestroyOnLoad here.
-			GameObject AudioManager = (GameObject)Instantiate( this.AudioManagerz );
-			AudioManager.name = "AudioManager";
+			GameObject audioManager = (GameObject)Instantiate( this.AudioManagerz );
+			audioManager.name = "AudioManager";
 		}
 		
 		// The bootstrap object only exists to create the managers once.

@@ -19,9 +19,9 @@ void Start () {
 		theCamera.camera.orthographicSize = 40;
 		// Viewport point (0.5, 0.5) is the middle of the view, so the cut scene spawns centred, at
 		// z -49.
-		Vector3 topRightCorner = theCamera.camera.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0));
+		Vector3 viewCenter = theCamera.camera.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0));
 		float cutZpos = -49.0f;
-		Vector3 sceneSpawnLoc = new Vector3(topRightCorner.x, topRightCorner.y, cutZpos);
+		Vector3 sceneSpawnLoc = new Vector3(viewCenter.x, viewCenter.y, cutZpos);
 		Instantiate(cutSceneGO5, sceneSpawnLoc,Quaternion.identity);
 		GameManager.instance.lastCut = false;
 	}else{
