@@ -1,4 +1,4 @@
-// One test a job of shared/jobs.md (J1 to J34), played from Title through the example's scenes.
+// One test a job of the game, played from Title through the example's scenes.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -6,7 +6,7 @@ using Xunit;
 public class JobTests : GameTest
 {
 	[Fact]
-	public void J01_TitleMakesManagersOnceAndAnimates()
+	public void TitleMakesManagersOnceAndAnimates()
 	{
 		Do("wait 13");
 		Assert.Equal(-50f, O("bottomButtons").transform.position.z);
@@ -20,7 +20,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J02_PlayLoadsProgressThenMain()
+	public void PlayLoadsProgressThenMain()
 	{
 		PlayerPrefs.SetString("saveGame", Saved(3));
 		Do("wait 0.5", "tap play", "wait 0.5");
@@ -29,7 +29,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J03_SoundToggleMutesAndIsKept()
+	public void SoundToggleMutesAndIsKept()
 	{
 		Do("wait 0.5", "tap audioButtonTitle");
 		Assert.Equal(0f, AudioListener.volume);
@@ -44,7 +44,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J04_CreditsOpenFourToThreeAndClose()
+	public void CreditsOpenFourToThreeAndClose()
 	{
 		Do("wait 0.5", "tap creditsButton");
 		Rect r = O("creditsAndroidGUI").guiTexture.pixelInset;
@@ -54,7 +54,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J05_SwipeSlidesOneBox()
+	public void SwipeSlidesOneBox()
 	{
 		Do("wait 0.5", "tap play", "wait 1", "drag -100 0 levelSelectBG", "wait 1");
 		Assert.Equal(-20f, O("sunSlider").transform.position.x, 3);
@@ -65,7 +65,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J06_TapOnUnlockedPlanetLoadsItsLevel()
+	public void TapOnUnlockedPlanetLoadsItsLevel()
 	{
 		Do("wait 0.5", "tap play", "wait 2", "tap planet2", "drag 0 60 planet1", "wait 0.5");
 		Assert.Equal("Main", Application.loadedLevelName);
@@ -76,7 +76,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J07_BackReloadsMainOnceAndQuitSaves()
+	public void BackReloadsMainOnceAndQuitSaves()
 	{
 		Do("wait 0.5", "tap play", "wait 1");
 		GM.boxGrow = 3;
@@ -89,7 +89,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J08_LevelStartZoomsSwingsHudCalibratesAndShowsAd()
+	public void LevelStartZoomsSwingsHudCalibratesAndShowsAd()
 	{
 		Do("tilt 0.6 0 -0.8");
 		Level();
@@ -103,7 +103,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J09_TiltPushesShipAndCalibrateZeroesIt()
+	public void TiltPushesShipAndCalibrateZeroesIt()
 	{
 		Level();
 		Launch("100 0");
@@ -114,7 +114,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J10_DragLaunchesAndNudgeCostsFuel()
+	public void DragLaunchesAndNudgeCostsFuel()
 	{
 		Level();
 		Launch("100 0");
@@ -130,7 +130,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J11_FuelDrainsGaugeFollowsAndAlarmsUnderTen()
+	public void FuelDrainsGaugeFollowsAndAlarmsUnderTen()
 	{
 		Level();
 		Do("wait 1");
@@ -147,7 +147,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J12_PinchZoomsBetweenFiveAndTwenty()
+	public void PinchZoomsBetweenFiveAndTwenty()
 	{
 		Level();
 		Do("pinch 200");
@@ -160,7 +160,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J13_LandingRefuelsAndPicksUpFriend()
+	public void LandingRefuelsAndPicksUpFriend()
 	{
 		Level();
 		int ads = Count("ad: shown");
@@ -175,7 +175,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J14_PickupsFillChargesAndTicks()
+	public void PickupsFillChargesAndTicks()
 	{
 		Level();
 		Launch("-100 0");
@@ -191,7 +191,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J15_CloakSpendsChargeAndWearsOff()
+	public void CloakSpendsChargeAndWearsOff()
 	{
 		Level();
 		Launch("-100 0");
@@ -205,7 +205,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J16_MapZoomsOutAndCloseRestores()
+	public void MapZoomsOutAndCloseRestores()
 	{
 		Level();
 		Launch("-100 0");
@@ -225,7 +225,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J17_LeftMenuPausesAndRestartReloads()
+	public void LeftMenuPausesAndRestartReloads()
 	{
 		Level();
 		Do("tap hud left arrow", "wait 0.1");
@@ -237,7 +237,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J18_SunHitCostsShieldBar()
+	public void SunHitCostsShieldBar()
 	{
 		Level();
 		Launch("0 -100");
@@ -250,7 +250,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J19_BlackHolePullsSlowsAndKills()
+	public void BlackHolePullsSlowsAndKills()
 	{
 		Level();
 		Launch("-100 -100");
@@ -266,7 +266,7 @@ public class JobTests : GameTest
 	[InlineData("100 100", "galaxyBounce1", 3f, 100f)]
 	[InlineData("-100 0", "wallBounceSound1", 1.1f, 0f)]
 	[InlineData("-100 100", "starBounce1", 1f, 0f)]
-	public void J20_BumpersAndWallsBounceWithSound(string drag, string sound, float speedUp, float score)
+	public void BumpersAndWallsBounceWithSound(string drag, string sound, float speedUp, float score)
 	{
 		Level();
 		Launch(drag);
@@ -281,7 +281,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J21_AsteroidsRunTheirLaneRespawnAndOrbit()
+	public void AsteroidsRunTheirLaneRespawnAndOrbit()
 	{
 		Level();
 		GameObject[] rocks = Engine.AllObjects.Where(g => g.name.StartsWith("asteroid") && g.name.EndsWith("(Clone)")).ToArray();
@@ -307,7 +307,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J22_StickyWeldsOnAndDiesOnLanding()
+	public void StickyWeldsOnAndDiesOnLanding()
 	{
 		Level();
 		Launch("100 -100");
@@ -323,7 +323,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J23_EnemySquadSpawnsLockedOnAndScores()
+	public void EnemySquadSpawnsLockedOnAndScores()
 	{
 		Level();
 		Launch("100 0");
@@ -346,7 +346,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J24_FlailFollowsShipThenParks()
+	public void FlailFollowsShipThenParks()
 	{
 		Level();
 		Launch("-100 0");
@@ -357,7 +357,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J25_WormholeCarriesShipToItsPair()
+	public void WormholeCarriesShipToItsPair()
 	{
 		Level();
 		Launch("100 0");
@@ -372,7 +372,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J26_StormShortsOutScanner()
+	public void StormShortsOutScanner()
 	{
 		Level();
 		Launch("100 0");
@@ -389,7 +389,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J27_EndPlanetAwardsStarsBonusesAndSaves()
+	public void EndPlanetAwardsStarsBonusesAndSaves()
 	{
 		Level();
 		Launch("0 100");
@@ -406,7 +406,7 @@ public class JobTests : GameTest
 	[Theory]
 	[InlineData("planet2", "Level1_3", "Level1_3")]
 	[InlineData("planet10", "Interim", "Main")]
-	public void J28_NextGoesOnOrThroughInterim(string planet, string via, string scene)
+	public void NextGoesOnOrThroughInterim(string planet, string via, string scene)
 	{
 		Level(planet);
 		Launch("0 100");
@@ -416,7 +416,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J29_CutscenesStepOnTapsThenPlayResumes()
+	public void CutscenesStepOnTapsThenPlayResumes()
 	{
 		Level("planet1");
 		Assert.Equal(0f, Time.timeScale);
@@ -432,7 +432,7 @@ public class JobTests : GameTest
 	[InlineData(400f, "score400")]
 	[InlineData(700f, "score700")]
 	[InlineData(800f, "scoreOther")]
-	public void J30_ScorePopFollowsAmount(float amount, string pop)
+	public void ScorePopFollowsAmount(float amount, string pop)
 	{
 		Level();
 		LM.UpdateScore(amount, Vector3.zero);
@@ -442,7 +442,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J31_ProgressRoundTripsThroughPrefs()
+	public void ProgressRoundTripsThroughPrefs()
 	{
 		Level();
 		Launch("0 100");
@@ -453,7 +453,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J32_AudioManagerRotatesSourcesAndGuardsLoops()
+	public void AudioManagerRotatesSourcesAndGuardsLoops()
 	{
 		Do("wait 0.5");
 		AudioManager am = AudioManager.instance;
@@ -472,7 +472,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J33_ReadoutsShowDeviceCameraAndGauge()
+	public void ReadoutsShowDeviceCameraAndGauge()
 	{
 		Level();
 		Assert.Equal("Is NOT Honeycomb.", O("_OS").guiText.text);
@@ -482,7 +482,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J34_EffectsFadeAndPicsArmWhenSeen()
+	public void EffectsFadeAndPicsArmWhenSeen()
 	{
 		Do("wait 0.5", "tap spaceBunny");
 		Assert.Equal(3f, O("spaceBunny").transform.position.z);
